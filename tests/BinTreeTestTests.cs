@@ -39,25 +39,22 @@ namespace Tests
         public void Program0ShowsRandomTreeAndPrintsPostAndLevelOrder()
         {
             TextReader oldIn = Console.In;
-            TextWriter oldOut = Console.Out;
-            var output = new StringWriter();
             Console.SetIn(new StringReader("\n\n\n\n"));
-            Console.SetOut(output);
+            String output;
             try
             {
                 MethodInfo main = typeof(Program).Assembly.GetType("BinTreeTest.Program0")
                     .GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static);
-                main.Invoke(null, new object[] { new string[0] });
+                output = TreeCanvasTests.Printed(() => main.Invoke(null, new object[] { new string[0] }));
             }
             finally
             {
                 Console.SetIn(oldIn);
-                Console.SetOut(oldOut);
             }
 
             // Post-order ends with the root and level order starts with it, with no separator
             // between the two walks: 39 values, the root twice, 39 values.
-            String[] parts = output.ToString().Split(new[] { ", " }, StringSplitOptions.None);
+            String[] parts = output.Split(new[] { ", " }, StringSplitOptions.None);
             Assert.Equal(79, parts.Length);
             String root = parts[39].Substring(0, parts[39].Length / 2);
             Assert.Equal(root + root, parts[39]);

@@ -15,16 +15,6 @@ public class TreeCanvasCollection { }
 [Collection("TreeCanvas")]
 public class TreeCanvasTests
 {
-  /// <summary>
-  /// 1 with children 2 and 3; 2 has 4 and 5, 3 has a right child 6.
-  /// </summary>
-  private static BinTreeNode<int> SixNodes()
-  {
-    var two = new BinTreeNode<int>(new BinTreeNode<int>(4), 2, new BinTreeNode<int>(5));
-    var three = new BinTreeNode<int>(null, 3, new BinTreeNode<int>(6));
-    return new BinTreeNode<int>(two, 1, three);
-  }
-
   private static Form OpenForm() => Application.OpenForms[Application.OpenForms.Count - 1];
 
   /// <summary>
@@ -45,7 +35,7 @@ public class TreeCanvasTests
     return false;
   }
 
-  private static string Printed(Action walk)
+  internal static string Printed(Action walk)
   {
     TextWriter oldOut = Console.Out;
     StringWriter output = new();
@@ -58,7 +48,7 @@ public class TreeCanvasTests
   [Fact]
   public void AddTreeDrawsTheTreeInViewAndRedrawsWithTheNextOne()
   {
-    TreeCanvas.AddTree(SixNodes());
+    TreeCanvas.AddTree(Unit4Tests.SixNodes());
     // Inner nodes are red circles; a single node is a leaf and has none.
     Assert.True(HasRed(Snapshot(OpenForm())));
     TreeCanvas.AddTree(new BinTreeNode<int>(7));
@@ -70,7 +60,7 @@ public class TreeCanvasTests
   {
     TreeCanvas.PrintOutAllElements(true);
     TreeCanvas.SetAnimastion(AnimationSpeed.NONE);
-    TreeCanvas.AddTree(SixNodes());
+    TreeCanvas.AddTree(Unit4Tests.SixNodes());
     Assert.Equal("1, 2, 4, 5, 3, 6", Printed(TreeCanvas.TreeDrawPreOrder));
     Assert.Equal("4, 2, 5, 1, 3, 6", Printed(TreeCanvas.TreeDrawInOrder));
     Assert.Equal("4, 5, 2, 6, 3, 1", Printed(TreeCanvas.TreeDrawPostOrder));
@@ -82,13 +72,13 @@ public class TreeCanvasTests
   {
     TreeCanvas.PrintOutAllElements(true);
     TreeCanvas.SetAnimastion(AnimationSpeed.NONE);
-    TreeCanvas.AddTree(SixNodes());
+    TreeCanvas.AddTree(Unit4Tests.SixNodes());
     Form first = OpenForm();
     first.Invoke(new Action(first.Close));
     Assert.Equal("", Printed(TreeCanvas.TreeDrawInOrder));
 
     // A closed window handed out again would never paint, and AddTree would wait for ever.
-    Assert.True(Task.Run(() => TreeCanvas.AddTree(SixNodes())).Wait(TimeSpan.FromSeconds(30)));
+    Assert.True(Task.Run(() => TreeCanvas.AddTree(Unit4Tests.SixNodes())).Wait(TimeSpan.FromSeconds(30)));
     Form second = OpenForm();
     Assert.NotSame(first, second);
     Assert.True(HasRed(Snapshot(second)));

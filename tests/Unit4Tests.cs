@@ -10,7 +10,7 @@ namespace Tests
         /// <summary>
         /// 1 with children 2 and 3; 2 has 4 and 5, 3 has a right child 6.
         /// </summary>
-        private static BinTreeNode<int> SixNodes()
+        internal static BinTreeNode<int> SixNodes()
         {
             var two = new BinTreeNode<int>(new BinTreeNode<int>(4), 2, new BinTreeNode<int>(5));
             var three = new BinTreeNode<int>(null, 3, new BinTreeNode<int>(6));

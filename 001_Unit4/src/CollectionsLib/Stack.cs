@@ -26,7 +26,7 @@ namespace Unit4.CollectionsLib
         /// </summary>
         public T Pop()
         {
-            T t = data.GetFirst().GetInfo();
+            T t = Top();
             data.Remove(data.GetFirst());
             return t;
         }
