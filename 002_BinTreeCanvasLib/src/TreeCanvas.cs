@@ -89,12 +89,12 @@ public static class TreeCanvas
 
     string path = assembly.GetName().Name + ".Leaf.GIF";
     Stream leaf = assembly.GetManifestResourceStream(path)!;
-    leafRightImg = Image.FromStream(leaf, true);
+    leafRightImg = new Bitmap(Image.FromStream(leaf, true));
     leaf.Close();
 
     path = assembly.GetName().Name + ".LeafReverse.GIF";
     leaf = assembly.GetManifestResourceStream(path)!;
-    leafLeftImg = Image.FromStream(leaf, true);
+    leafLeftImg = new Bitmap(Image.FromStream(leaf, true));
     leaf.Close();
 
     // The 2000-pixel width matches the horizontal centre of 1000 used for x positions in
@@ -190,6 +190,7 @@ public static class TreeCanvas
 
       tree = null;
     }
+    else stringNodes = null;
 
     // если окно ещё не получено, то получение окна и подписка на его события
     if (control == null)
@@ -218,10 +219,13 @@ public static class TreeCanvas
     InitTreeToDraw(tree);
 
     // отрисовать узлы
-    m_Graphics!.Clear(SystemColors.Control);
-    if (control == null) return;
-    currOrder = NO_ORDER;
-    TreeDrawConvas(m_Graphics);
+    lock (m_Bitmap!)
+    {
+      m_Graphics!.Clear(SystemColors.Control);
+      if (control == null) return;
+      currOrder = NO_ORDER;
+      TreeDrawConvas(m_Graphics);
+    }
 
     // отобразить панель
     drawingProsseIsFinished = false;
@@ -332,8 +336,11 @@ public static class TreeCanvas
           if (control != null)
           {
             drawingProsseIsFinished = false;
-            m_Graphics!.Clear(SystemColors.Control);
-            TreeDrawConvas(m_Graphics);
+            lock (m_Bitmap!)
+            {
+              m_Graphics!.Clear(SystemColors.Control);
+              TreeDrawConvas(m_Graphics);
+            }
             control.Invalidate();
             while (!drawingProsseIsFinished)
             {
@@ -381,8 +388,11 @@ public static class TreeCanvas
     if (control != null)
     {
       drawingProsseIsFinished = false;
-      m_Graphics!.Clear(SystemColors.Control);
-      TreeDrawConvas(m_Graphics);
+      lock (m_Bitmap!)
+      {
+        m_Graphics!.Clear(SystemColors.Control);
+        TreeDrawConvas(m_Graphics);
+      }
       control.Invalidate();
     }
     while (!drawingProsseIsFinished)
@@ -416,8 +426,8 @@ public static class TreeCanvas
   private static void TreeDrawConvas(Graphics gr)
   {
     // шрифт
-    Font font = new("Times New Roman", 10, FontStyle.Bold);
-    StringFormat format = new()
+    using Font font = new("Times New Roman", 10, FontStyle.Bold);
+    using StringFormat format = new()
     {
       Alignment = StringAlignment.Center,
       LineAlignment = StringAlignment.Center
@@ -565,7 +575,7 @@ public static class TreeCanvas
         float x = control.AutoScrollPosition.X + 1000;
         float y = control.AutoScrollPosition.Y;
 
-        StringFormat format = new()
+        using StringFormat format = new()
         {
           Alignment = StringAlignment.Center,
           LineAlignment = StringAlignment.Near
