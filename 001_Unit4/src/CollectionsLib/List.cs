@@ -43,7 +43,7 @@ namespace Unit4.CollectionsLib
         /// </summary>
         public Node<T> Remove(Node<T> pos)
         {
-            Node<T> removing;
+            Node<T> next;
             if (first == pos)
                 first = pos.GetNext();
             else
@@ -55,9 +55,9 @@ namespace Unit4.CollectionsLib
             }
             // Returns the node that followed pos, or null if pos was last; pos is detached
             // afterwards.
-            removing = pos.GetNext();
+            next = pos.GetNext();
             pos.SetNext(null);
-            return removing;
+            return next;
         }
         public bool IsEmpty()
         {

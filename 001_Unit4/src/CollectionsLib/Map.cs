@@ -40,23 +40,23 @@ namespace Unit4.CollectionsLib
         {
             // An existing key only has its value replaced, so the count and tree shape stay the
             // same.
-            BinTreeNode<Pair<String, V>> isExist = SearchKey(key);
-            if (isExist != null)
-                isExist.GetInfo().SetValue(value);
+            BinTreeNode<Pair<String, V>> existing = SearchKey(key);
+            if (existing != null)
+                existing.GetInfo().SetValue(value);
             else
             {
                 // Counted before linking because every path below attaches the new node.
                 numOfKeys += 1;
                 BinTreeNode<Pair<String, V>> node = root;
-                bool flag = false;
+                bool linked = false;
                 var newNode = new BinTreeNode<Pair<String, V>>(new Pair<string, V>(key, value));
-                // An empty tree takes the node as root; the flag then skips the descent.
+                // An empty tree takes the node as root; linked then skips the descent.
                 if (root == null)
                 {
                     root = newNode;
-                    flag = true;
+                    linked = true;
                 }
-                while(!flag)
+                while(!linked)
                 {
                     // Equal keys never reach here since they were updated above; ties would go
                     // right.
@@ -65,7 +65,7 @@ namespace Unit4.CollectionsLib
                         if (node.GetLeft() == null)
                         {
                             node.SetLeft(newNode);
-                            flag = true;
+                            linked = true;
                         }
                         else
                         {
@@ -77,7 +77,7 @@ namespace Unit4.CollectionsLib
                         if (node.GetRight() == null)
                         {
                             node.SetRight(newNode);
-                            flag = true;
+                            linked = true;
                         }
                         else
                         {

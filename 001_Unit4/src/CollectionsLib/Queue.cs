@@ -41,8 +41,7 @@ namespace Unit4.CollectionsLib
         }
         public T Head()
         {
-            T t = data.GetFirst().GetInfo();
-            return t;
+            return data.GetFirst().GetInfo();
         }
         public override String ToString()
         {

@@ -18,13 +18,12 @@ namespace Unit4.UtilsLib
         {
             int where = 0;
             BinTreeNode<int> pTPrev = null;
-            BinTreeNode<int> pT1, pTStart;
+            BinTreeNode<int> pT1;
             int num = random.Next(low, high + 1);
             var pTFirst = new BinTreeNode<int>(num);
-            pTStart = pTFirst;
             for (int i = 2; i <= maxNodes; i++)
             {
-                for (pT1 = pTStart; pT1 != null; )
+                for (pT1 = pTFirst; pT1 != null; )
                 {
                     pTPrev = pT1;
                     where = (int) (random.NextDouble() * 2);
@@ -149,13 +148,13 @@ namespace Unit4.UtilsLib
         /// </summary>
         public static int Max(BinTreeNode<int> tree)
         {
-            int miniMaxLeft = tree.GetInfo();
-            int miniMaxRight = tree.GetInfo();
+            int maxLeft = tree.GetInfo();
+            int maxRight = tree.GetInfo();
             if (tree.GetLeft() != null)
-                miniMaxLeft = Math.Max(tree.GetInfo(), Max(tree.GetLeft()));
+                maxLeft = Math.Max(tree.GetInfo(), Max(tree.GetLeft()));
             if (tree.GetRight() != null)
-                miniMaxRight = Math.Max(tree.GetInfo(), Max(tree.GetRight()));
-            return Math.Max(miniMaxLeft, miniMaxRight);
+                maxRight = Math.Max(tree.GetInfo(), Max(tree.GetRight()));
+            return Math.Max(maxLeft, maxRight);
             
         }
         /// <summary>
@@ -219,15 +218,15 @@ namespace Unit4.UtilsLib
         }
         public static int NumOfLeaves<T>(BinTreeNode<T> tree)
         {
-            int leftBool = 0;
-            int rightBool = 0;
+            int leftLeaves = 0;
+            int rightLeaves = 0;
             if (tree.GetLeft() == null && tree.GetRight() == null)
                 return 1;
             if (tree.GetLeft() != null)
-                leftBool = NumOfLeaves(tree.GetLeft());
+                leftLeaves = NumOfLeaves(tree.GetLeft());
             if (tree.GetRight() != null)
-                rightBool = NumOfLeaves(tree.GetRight());
-            return leftBool + rightBool;
+                rightLeaves = NumOfLeaves(tree.GetRight());
+            return leftLeaves + rightLeaves;
         }
         /// <summary>
         /// Reference comparison; returns null when the child is not in the tree, and the tree
