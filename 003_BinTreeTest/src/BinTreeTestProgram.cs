@@ -77,16 +77,16 @@ namespace BinTreeTest
             Stack<int> revStack = new Stack<int>();
 
             Stack<int> retStack = TreeStackSum(bt.GetLeft());
-            Stack<int> recLeftStack = TreeStackSum(bt.GetRight());
+            Stack<int> recRightStack = TreeStackSum(bt.GetRight());
             // The node's sum is pushed after the left results so that it sits above them.
             retStack.Push(SumOfThree(bt.GetInfo()));
 
             // Moving the values through revStack twice keeps their order. They are popped
             // top-first into revStack, then popped back bottom-first onto retStack. This empties
-            // recLeftStack.
-            while (!recLeftStack.IsEmpty())
+            // recRightStack.
+            while (!recRightStack.IsEmpty())
             {
-                revStack.Push(recLeftStack.Pop());
+                revStack.Push(recRightStack.Pop());
             }
 
             while (!revStack.IsEmpty())
