@@ -75,7 +75,7 @@ public static class TreeCanvas
   /// Set by OnPaintControl after each paint and by OnClosingControl. The busy-wait loops below spin
   /// until it is true.
   /// </summary>
-  private static bool drawingProsseIsFinished = false;    // флаг завершения отрисовки
+  private static bool drawingProcessIsFinished = false;    // флаг завершения отрисовки
 
   private static bool printOutAllElements = false;        // флаг печати содержимого обхода в консоли
 
@@ -166,18 +166,18 @@ public static class TreeCanvas
       LayerSort(0);
 
       // корректировка координат
-      float minHeight = MinInHeight(0, heightOfTree);
-      float maxHeight = MaxInHeight(0, heightOfTree);
-      MoveOffset(0, (-minHeight - maxHeight) / 2);
+      float minX = MinInHeight(0, heightOfTree);
+      float maxX = MaxInHeight(0, heightOfTree);
+      MoveOffset(0, (-minX - maxX) / 2);
 
-      minHeight = MinInHeight(0, heightOfTree);
-      maxHeight = MaxInHeight(0, heightOfTree);
+      minX = MinInHeight(0, heightOfTree);
+      maxX = MaxInHeight(0, heightOfTree);
       // One extra size unit of margin on each side. A span of -2..2 gives (4+2)*50 = 300 px wide,
       // with X = (2000-300)/2 = 850.
-      float clipWidth = (maxHeight - minHeight + 2) * size;
-      float clipHeigth = (heightOfTree + 2) * size;
+      float clipWidth = (maxX - minX + 2) * size;
+      float clipHeight = (heightOfTree + 2) * size;
 
-      clipRectangle.Height = clipHeigth;
+      clipRectangle.Height = clipHeight;
       clipRectangle.Width = clipWidth;
       clipRectangle.X = (2000 - clipWidth) / 2;
       clipRectangle.Y = size;
@@ -205,7 +205,7 @@ public static class TreeCanvas
       control.Closing += OnClosingControl;
     }
     else control.Paint += OnPaintControl;
-    drawingProsseIsFinished = false;
+    drawingProcessIsFinished = false;
   }
 
   /// <summary>
@@ -224,15 +224,15 @@ public static class TreeCanvas
       m_Graphics!.Clear(SystemColors.Control);
       if (control == null) return;
       currOrder = NO_ORDER;
-      TreeDrawConvas(m_Graphics);
+      TreeDrawCanvas(m_Graphics);
     }
 
     // отобразить панель
-    drawingProsseIsFinished = false;
+    drawingProcessIsFinished = false;
     control.Invalidate();
     // Busy-wait for OnPaintControl to set the flag. If the window closes, control becomes null and
     // we leave.
-    while (!drawingProsseIsFinished)
+    while (!drawingProcessIsFinished)
     {
       if (control == null)
       {
@@ -335,19 +335,19 @@ public static class TreeCanvas
           // активируем окно
           if (control != null)
           {
-            drawingProsseIsFinished = false;
+            drawingProcessIsFinished = false;
             lock (m_Bitmap!)
             {
               m_Graphics!.Clear(SystemColors.Control);
-              TreeDrawConvas(m_Graphics);
+              TreeDrawCanvas(m_Graphics);
             }
             control.Invalidate();
-            while (!drawingProsseIsFinished)
+            while (!drawingProcessIsFinished)
             {
               if (control == null)
               {
                 nodesOfTree = 0;
-                drawingProsseIsFinished = true;
+                drawingProcessIsFinished = true;
                 return;
               }
             }
@@ -355,7 +355,7 @@ public static class TreeCanvas
           else
           {
             nodesOfTree = 0;
-            drawingProsseIsFinished = true;
+            drawingProcessIsFinished = true;
             return;
           }
 
@@ -387,20 +387,20 @@ public static class TreeCanvas
     currOrder = NO_ORDER;
     if (control != null)
     {
-      drawingProsseIsFinished = false;
+      drawingProcessIsFinished = false;
       lock (m_Bitmap!)
       {
         m_Graphics!.Clear(SystemColors.Control);
-        TreeDrawConvas(m_Graphics);
+        TreeDrawCanvas(m_Graphics);
       }
       control.Invalidate();
     }
-    while (!drawingProsseIsFinished)
+    while (!drawingProcessIsFinished)
     {
       if (control == null)
       {
         nodesOfTree = 0;
-        drawingProsseIsFinished = true;
+        drawingProcessIsFinished = true;
         return;
       }
     }
@@ -413,7 +413,7 @@ public static class TreeCanvas
   /// <param name="e"></param>
   private static void OnClosingControl(object? sender, System.ComponentModel.CancelEventArgs e)
   {
-    drawingProsseIsFinished = true;
+    drawingProcessIsFinished = true;
     control = null;
     heightOfTree = -1;
     nodesOfTree = 0;
@@ -423,7 +423,7 @@ public static class TreeCanvas
   /// Метод рисующий дерево.
   /// </summary>
   /// <param name="gr"></param>
-  private static void TreeDrawConvas(Graphics gr)
+  private static void TreeDrawCanvas(Graphics gr)
   {
     // шрифт
     using Font font = new("Times New Roman", 10, FontStyle.Bold);
@@ -443,11 +443,11 @@ public static class TreeCanvas
       if (control == null) return;
 
       // параметры отрисовки
-      float nw = (locationNodes![0].level + 1) * size;
+      float topY = (locationNodes![0].level + 1) * size;
       // Horizontal centre of the 2000-pixel bitmap; offsetX is measured from here in size units.
-      float al = 1000;
-      float diametr = size / 2;
-      float samurai = leafRightImg!.Width;
+      float centerX = 1000;
+      float diameter = size / 2;
+      float leafWidth = leafRightImg!.Width;
 
       // отрисовка внутренних узлов
       for (int i = 0; i <= (stringNodes.Length - 3) / 2; i++)
@@ -461,16 +461,16 @@ public static class TreeCanvas
           if (stringNodes[i] != NULL)
           {
             // получим координаты текущей вершины
-            float currX = al + locationNodes[i].offsetX * size;
-            float currY = nw + (locationNodes[i].level + 1) * size;
+            float currX = centerX + locationNodes[i].offsetX * size;
+            float currY = topY + (locationNodes[i].level + 1) * size;
 
             if (showNodes[iLeftChild])
             {
               if (stringNodes[iLeftChild] != NULL)
               {
                 // координаты начала левой ветви
-                float leftX = al + locationNodes[iLeftChild].offsetX * size;
-                float leftY = nw + (locationNodes[iLeftChild].level + 1) * size;
+                float leftX = centerX + locationNodes[iLeftChild].offsetX * size;
+                float leftY = topY + (locationNodes[iLeftChild].level + 1) * size;
                 // An edge is drawn only when both ends are visible, so edges appear together with
                 // the walk.
                 gr.DrawLine(Pens.Black, new PointF(leftX, leftY), new PointF(currX, currY));
@@ -482,8 +482,8 @@ public static class TreeCanvas
               if (stringNodes[iRightChild] != NULL)
               {
                 // координаты начала правой ветви
-                float rightX = al + locationNodes[iRightChild].offsetX * size;
-                float rightY = nw + (locationNodes[iRightChild].level + 1) * size;
+                float rightX = centerX + locationNodes[iRightChild].offsetX * size;
+                float rightY = topY + (locationNodes[iRightChild].level + 1) * size;
                 gr.DrawLine(Pens.Black, new PointF(rightX, rightY), new PointF(currX, currY));
               }
             }
@@ -491,8 +491,8 @@ public static class TreeCanvas
             // если у вершины есть потомки, то это элемент дерева красного цвета, иначе - "листик"
             if (stringNodes[iLeftChild] != NULL || stringNodes[iRightChild] != NULL)
             {
-              gr.FillEllipse(Brushes.Red, currX - diametr / 2, currY - diametr / 2, diametr, diametr);
-              gr.DrawEllipse(Pens.Black, currX - diametr / 2, currY - diametr / 2, diametr, diametr);
+              gr.FillEllipse(Brushes.Red, currX - diameter / 2, currY - diameter / 2, diameter, diameter);
+              gr.DrawEllipse(Pens.Black, currX - diameter / 2, currY - diameter / 2, diameter, diameter);
               gr.DrawString(stringNodes[i], font, Brushes.Black, currX, currY, format);
             }
             else
@@ -500,13 +500,13 @@ public static class TreeCanvas
               // установка листиков и записей на них
               if (i % 2 == 0)
               {
-                gr.DrawImage(leafRightImg, currX - samurai / 2 + 5, currY - diametr / 2);
-                gr.DrawString(stringNodes[i], font, Brushes.Black, currX + 3, currY + diametr / 2.8f, format);
+                gr.DrawImage(leafRightImg, currX - leafWidth / 2 + 5, currY - diameter / 2);
+                gr.DrawString(stringNodes[i], font, Brushes.Black, currX + 3, currY + diameter / 2.8f, format);
               }
               else
               {
-                gr.DrawImage(leafLeftImg!, currX - samurai / 2 - 3, currY - diametr / 2);
-                gr.DrawString(stringNodes[i], font, Brushes.Black, currX, currY + diametr / 2.8f, format);
+                gr.DrawImage(leafLeftImg!, currX - leafWidth / 2 - 3, currY - diameter / 2);
+                gr.DrawString(stringNodes[i], font, Brushes.Black, currX, currY + diameter / 2.8f, format);
               }
             }
           }
@@ -521,18 +521,18 @@ public static class TreeCanvas
           if (stringNodes[i] != NULL)
           {
             // координаты текущей вершины
-            float currX = al + locationNodes[i].offsetX * size;
-            float currY = nw + (locationNodes[i].level + 1) * size;
+            float currX = centerX + locationNodes[i].offsetX * size;
+            float currY = topY + (locationNodes[i].level + 1) * size;
 
             if (i % 2 == 0)
             {
-              gr.DrawImage(leafRightImg, currX - samurai / 2 + 5, currY - diametr / 2);
-              gr.DrawString(stringNodes[i], font, Brushes.Black, currX + 3, currY + diametr / 2.8f, format);
+              gr.DrawImage(leafRightImg, currX - leafWidth / 2 + 5, currY - diameter / 2);
+              gr.DrawString(stringNodes[i], font, Brushes.Black, currX + 3, currY + diameter / 2.8f, format);
             }
             else
             {
-              gr.DrawImage(leafLeftImg!, currX - samurai / 2 - 3, currY - diametr / 2);
-              gr.DrawString(stringNodes[i], font, Brushes.Black, currX, currY + diametr / 2.8f, format);
+              gr.DrawImage(leafLeftImg!, currX - leafWidth / 2 - 3, currY - diameter / 2);
+              gr.DrawString(stringNodes[i], font, Brushes.Black, currX, currY + diameter / 2.8f, format);
             }
           }
         }
@@ -603,7 +603,7 @@ public static class TreeCanvas
     }
 
     // Set even when there is nothing to draw, so waiting loops always get released.
-    drawingProsseIsFinished = true;
+    drawingProcessIsFinished = true;
   }
 
   /// <summary>
@@ -642,12 +642,12 @@ public static class TreeCanvas
       LayerSort(iRightChild);
 
       int minHeight = Math.Min(treeLeftChildHeight, treeRightChildHeight);
-      float maxX = MinInHeight(iRightChild, minHeight);
-      float minX = MaxInHeight(iLeftChild, minHeight);
+      float rightMinX = MinInHeight(iRightChild, minHeight);
+      float leftMaxX = MaxInHeight(iLeftChild, minHeight);
       // Gap between the rightmost left-subtree node and the leftmost right-subtree node at the
       // shared depths, minus 0.9. Shifting the left subtree by this amount leaves exactly 0.9
       // between them.
-      float minDx = maxX - minX - 0.9f;
+      float minDx = rightMinX - leftMaxX - 0.9f;
 
       MoveOffset(iLeftChild, minDx);
       locationNodes[tree].offsetX = (locationNodes[iRightChild].offsetX + locationNodes[iLeftChild].offsetX) / 2;
@@ -759,8 +759,8 @@ public static class TreeCanvas
     }
 
     // Есть левый и правый ребёнок.
-    float maxLeftSubtree = MaxInHeight(iRightChild, height - 1);
-    float maxRightSubtree = MaxInHeight(iLeftChild, height - 1);
+    float maxLeftSubtree = MaxInHeight(iLeftChild, height - 1);
+    float maxRightSubtree = MaxInHeight(iRightChild, height - 1);
     return Math.Max(Math.Max(maxLeftSubtree, maxRightSubtree), locationNodes![tree].offsetX);
   }
 
@@ -794,8 +794,8 @@ public static class TreeCanvas
       return Math.Min(minLeft, locationNodes![tree].offsetX);
     }
     // Есть левый и правый ребёнок.
-    float minLeftSubtree = MinInHeight(iRightChild, height - 1);
-    float minRightSubtree = MinInHeight(iLeftChild, height - 1);
+    float minLeftSubtree = MinInHeight(iLeftChild, height - 1);
+    float minRightSubtree = MinInHeight(iRightChild, height - 1);
     return Math.Min(Math.Min(minLeftSubtree, minRightSubtree), locationNodes[tree].offsetX);
   }
 
