@@ -132,7 +132,7 @@ public static class TreeCanvas
   private static void InitTreeToDraw<T>(BinTreeNode<T>? tree)
   {
     // отключить обработчик, который наносит рисунок на панель
-    if ((control != null))
+    if (control != null)
       control.Paint -= OnPaintControl;
 
     if (tree != null)
@@ -187,8 +187,6 @@ public static class TreeCanvas
       preOrder = PreOrderTraversal(0);
       postOrder = PostOrderTraversal(0);
       levelOrder = LevelOrderTraversal();
-
-      tree = null;
     }
     else stringNodes = null;
 
@@ -437,8 +435,7 @@ public static class TreeCanvas
     gr.SmoothingMode = SmoothingMode.AntiAlias;
 
     // отрисовка узлов дерева
-    if (stringNodes == null) ;
-    else
+    if (stringNodes != null)
     {
       if (control == null) return;
 
